@@ -132,7 +132,8 @@ public static class Scene
                 Send(words[1], words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", by.GetComponent<Collider>());
                 break;
             case "send":
-                if (Find(words[1]) != null && !Find(words[1]).GetComponents<MonoBehaviour>().Any(s => s.GetType().GetMethod(words[2]) != null))
+                GameObject receiver = Find(words[1]);
+                if (receiver != null && !receiver.GetComponents<MonoBehaviour>().Any(s => s.GetType().GetMethod(words[2]) != null))
                 {
                     Console.WriteLine(words[1] + " has no public method " + words[2]);
                     return;
