@@ -123,13 +123,13 @@ public static class Scene
                 break;
             case "enter":
             case "exit":
-                GameObject by = Find(words[2]);
-                if (by?.GetComponent<Collider>() == null)
+                Collider by = Find(words[2])?.GetComponent<Collider>();
+                if (by == null)
                 {
                     Console.WriteLine("no object with a collider named " + words[2]);
                     return;
                 }
-                Send(words[1], words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", by.GetComponent<Collider>());
+                Send(words[1], words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", by);
                 break;
             case "send":
                 GameObject receiver = Find(words[1]);
