@@ -105,5 +105,9 @@ public class ButtonTests
         Lines("wait 0.2");
         Assert.Equal("vr", SceneManager.requestedScene);
         Assert.Equal(vr ? 8 : 5, PlayerPrefs.GetInt("ImageSwap"));
+
+        // The load is asked for once, however long the frames run on.
+        Lines("wait 1");
+        Assert.Single(SceneManager.requestedScenes);
     }
 }

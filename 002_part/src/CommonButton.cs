@@ -27,7 +27,7 @@ public class CommonButton : MonoBehaviour
     //Counts down!
     private float time;
 
-    //Loads VR if VRlevel == 1
+    //Loads VR if VRlevel == 1, once: 2 after the load is asked for
     private int VRlevel;
 
     //씬 이동 제한 조건
@@ -66,6 +66,7 @@ public class CommonButton : MonoBehaviour
                 SceneManager.LoadSceneAsync("vr");
                 //For Switching Images
                 PlayerPrefs.SetInt("ImageSwap", Room);
+                VRlevel = 2;
             }
 
 

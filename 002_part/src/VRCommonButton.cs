@@ -30,7 +30,7 @@ public class VRCommonButton : MonoBehaviour
     //Counts down!
     private float time;
 
-    //Loads VR if VRlevel == 1
+    //Loads VR if VRlevel == 1, once: 2 after the load is asked for
     private int VRlevel;
 
     //씬 이동 제한 조건
@@ -69,6 +69,7 @@ public class VRCommonButton : MonoBehaviour
                 SceneManager.LoadSceneAsync("vr");
                 //For Switching Images
                 PlayerPrefs.SetInt("ImageSwap", Room);
+                VRlevel = 2;
             }
 
 

@@ -40,7 +40,7 @@ namespace UnityEngine
             Time.deltaTime = 0.02f;
             Input.Reset();
             PlayerPrefs.ints.Clear();
-            SceneManager.requestedScene = null;
+            SceneManager.requestedScenes.Clear();
         }
 
         // One frame: Start for scripts that have not started, Update for every enabled script on an

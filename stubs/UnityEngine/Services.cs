@@ -85,9 +85,12 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        // The scene last asked for; the scenes themselves are not part of this stand-in.
-        public static string requestedScene { get; internal set; }
+        // Each scene asked for, in order, as the engine queues every load; the scenes themselves are not
+        // part of this stand-in.
+        public static readonly List<string> requestedScenes = new List<string>();
 
-        public static void LoadSceneAsync(string sceneName) => requestedScene = sceneName;
+        public static string requestedScene => requestedScenes.Count > 0 ? requestedScenes[requestedScenes.Count - 1] : null;
+
+        public static void LoadSceneAsync(string sceneName) => requestedScenes.Add(sceneName);
     }
 }
