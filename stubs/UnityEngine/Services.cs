@@ -2,6 +2,7 @@
 // scene loading. The device values have setters, for the host that plays the device.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -76,7 +77,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => ints[key] = value;
         public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out int value) ? value : defaultValue;
 
-        // The keys set so far, in order.
+        // The keys set so far, sorted.
         public static IEnumerable<string> keys => ints.Keys;
     }
 }
@@ -89,7 +90,7 @@ namespace UnityEngine.SceneManagement
         // part of this stand-in.
         public static readonly List<string> requestedScenes = new List<string>();
 
-        public static string requestedScene => requestedScenes.Count > 0 ? requestedScenes[requestedScenes.Count - 1] : null;
+        public static string requestedScene => requestedScenes.LastOrDefault();
 
         public static void LoadSceneAsync(string sceneName) => requestedScenes.Add(sceneName);
     }
