@@ -1,4 +1,4 @@
-// Jobs 8 to 10: the menu buttons of 002_part, played from the start's scene.
+// Jobs 8 to 10: the menu buttons, played from the start's scene.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

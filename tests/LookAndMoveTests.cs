@@ -1,4 +1,4 @@
-// Jobs 1 to 7: the scripts of 001_part, played from the start's scene.
+// Jobs 1 to 7: the UnityScript scripts, played from the start's scene.
 using UnityEngine;
 using Xunit;
 using static Play;

@@ -1,5 +1,5 @@
 // Stand-in for the UnityScript runtime Boo.Lang, which no package registry serves: the namespaces
-// that 001_part's scripts use, and the one runtime service they call.
+// that the UnityScript scripts use, and the one runtime service they call.
 namespace Boo.Lang { }
 
 namespace Boo.Lang.Runtime
