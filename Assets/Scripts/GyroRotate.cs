@@ -55,17 +55,15 @@ public class GyroRotate : MonoBehaviour
 	{
 		this.x = Input.gyro.rotationRate.x;
 		this.y = Input.gyro.rotationRate.y;
-		float num = this.FilterGyroValues(this.x, "x");
-		this.RotateUpDown(num);
-		float num2 = this.FilterGyroValues(this.y, "y");
-		this.RotateRightLeft(num2);
+		this.RotateUpDown(this.FilterGyroValues(this.x, "x"));
+		this.RotateRightLeft(this.FilterGyroValues(this.y, "y"));
 	}
 
 	public virtual float FilterGyroValues(float axis, string axisName)
 	{
 		// Dead zone: rates within ±0.1 become 0, so sensor noise on a still device causes no
 		// drift.
-		return !(axis >= -0.1f) || !(axis <= 0.1f) ? axis : 0;
+		return axis >= -0.1f && axis <= 0.1f ? 0 : axis;
 	}
 
 	public virtual void calibrateMovementEditor()
@@ -73,19 +71,19 @@ public class GyroRotate : MonoBehaviour
 		// W/S pitch and A/D yaw at a fixed rate of 5 in either direction.
 		if (Input.GetKey("w"))
 		{
-			this.RotateUpDown((float) 5);
+			this.RotateUpDown(5);
 		}
 		if (Input.GetKey("s"))
 		{
-			this.RotateUpDown((float) (-5));
+			this.RotateUpDown(-5);
 		}
 		if (Input.GetKey("a"))
 		{
-			this.RotateRightLeft((float) 5);
+			this.RotateRightLeft(5);
 		}
 		if (Input.GetKey("d"))
 		{
-			this.RotateRightLeft((float) (-5));
+			this.RotateRightLeft(-5);
 		}
 	}
 
@@ -93,7 +91,7 @@ public class GyroRotate : MonoBehaviour
 	{
 		// Negated, so the object turns against the measured rate; the angle is rate × deltaTime ×
 		// sensitivity, e.g. 0.5 × 0.02 × 60 = 0.6.
-		base.transform.RotateAround(base.transform.position, base.transform.right * (float) 40, - axis * Time.deltaTime * GyroRotate.sensitivity);
+		base.transform.RotateAround(base.transform.position, base.transform.right * 40, - axis * Time.deltaTime * GyroRotate.sensitivity);
 	}
 
 	public virtual void RotateRightLeft(float axis)

@@ -21,7 +21,7 @@ public class NewBehaviourScript : MonoBehaviour
 		vector.z = Input.acceleration.x;
 		// Tilt longer than 1 is clamped to length 1, so diagonal tilts are no faster than a full
 		// tilt.
-		if (!(vector.sqrMagnitude <= 1))
+		if (vector.sqrMagnitude > 1)
 		{
 			vector.Normalize();
 		}

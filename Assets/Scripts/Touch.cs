@@ -28,7 +28,7 @@ public class Touch : MonoBehaviour
 			// Only the first touch steers.
 			if (Input.GetTouch(0).phase == TouchPhase.Began)
 			{
-				this.firstpoint = (Vector3) ((Vector2) Input.GetTouch(0).position);
+				this.firstpoint = Input.GetTouch(0).position;
 				// The angles are saved at drag start, and each move is measured from there, not
 				// from the last frame.
 				this.xAngTemp = this.xAngle;
@@ -36,7 +36,7 @@ public class Touch : MonoBehaviour
 			}
 			if (Input.GetTouch(0).phase == TouchPhase.Moved)
 			{
-				this.secondpoint = (Vector3) ((Vector2) Input.GetTouch(0).position);
+				this.secondpoint = Input.GetTouch(0).position;
 				// A full-width drag turns 180 degrees and a full-height drag 90; e.g. 540 px on a
 				// 1080-px-wide screen gives 90.
 				this.xAngle = this.xAngTemp + (this.secondpoint.x - this.firstpoint.x) * 180f / Screen.width;

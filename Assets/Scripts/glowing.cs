@@ -21,7 +21,7 @@ public class glowing : MonoBehaviour
 		{
 			// Loops forever: each pass waits timer seconds, then flips the Light on or off.
 			yield return new WaitForSeconds(this.timer);
-			((Light) base.GetComponent<Light>()).enabled = !((Light) base.GetComponent<Light>()).enabled;
+			base.GetComponent<Light>().enabled = !base.GetComponent<Light>().enabled;
 		}
 	}
 }
