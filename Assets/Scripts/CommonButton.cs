@@ -93,7 +93,7 @@ public class CommonButton : MonoBehaviour
     {
         clickCount++;
 
-        //Starts courtine that resets clickCount in (n) seconds
+        //Starts coroutine that resets clickCount in doubleClickTime seconds
         StartCoroutine("ResetTime");
 
         if (clickCount == 1)
@@ -178,7 +178,7 @@ public class CommonButton : MonoBehaviour
     //Resets clickCount shortly after a click, then hides the text
     IEnumerator ResetTime()
     {
-        yield return new WaitForSeconds(0.25f);
+        yield return new WaitForSeconds(doubleClickTime);
         clickCount = 0;
 
         // Each click's ResetTime hides the label about 3.25 seconds after that click, even while

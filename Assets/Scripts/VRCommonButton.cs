@@ -96,7 +96,7 @@ public class VRCommonButton : MonoBehaviour
     {
         clickCount++;
 
-        //Starts courtine that resets clickCount in (n) seconds
+        //Starts coroutine that resets clickCount in doubleClickTime seconds
         StartCoroutine("ResetTime");
 
         if (clickCount == 1)
@@ -187,7 +187,7 @@ public class VRCommonButton : MonoBehaviour
     //Resets clickCount shortly after a click, then hides the text
     IEnumerator ResetTime()
     {
-        yield return new WaitForSeconds(0.25f);
+        yield return new WaitForSeconds(doubleClickTime);
         clickCount = 0;
 
         // Each click's ResetTime hides the label about 3.25 seconds after that click, even while
