@@ -101,8 +101,8 @@ public class CommonButton : MonoBehaviour
             text.SetActive(true);
         }
 
-        // Every click starts its own ResetTime, and the first one zeroes clickCount 0.25 seconds
-        // later. A second click must come within that window to reach 2.
+        // Every click starts its own ResetTime, and the first one zeroes clickCount doubleClickTime
+        // (0.25 seconds) later. A second click must come within that window to reach 2.
         if (clickCount == 2)
         {
             LoadingBar.SetActive(true);

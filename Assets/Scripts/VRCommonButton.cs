@@ -104,8 +104,8 @@ public class VRCommonButton : MonoBehaviour
             text.SetActive(true);
         }
 
-        // Each click starts its own ResetTime, and the first one zeroes clickCount after 0.25
-        // seconds. The second click must land within that window.
+        // Each click starts its own ResetTime, and the first one zeroes clickCount after
+        // doubleClickTime (0.25 seconds). The second click must land within that window.
         if (clickCount == 2)
         {
             LoadingBar.SetActive(true);
